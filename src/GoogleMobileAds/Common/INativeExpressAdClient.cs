@@ -1,0 +1,33 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Platform native express ad view, with the same events and placement options as the banner.
+    /// </summary>
+    internal interface INativeExpressAdClient
+    {
+        event EventHandler<EventArgs> OnAdLoaded;
+
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        event EventHandler<EventArgs> OnAdOpening;
+
+        event EventHandler<EventArgs> OnAdClosed;
+
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position);
+
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, int x, int y);
+
+        void LoadAd(AdRequest request);
+
+        void ShowNativeExpressAdView();
+
+        void HideNativeExpressAdView();
+
+        void DestroyNativeExpressAdView();
+    }
+}
