@@ -43,9 +43,9 @@ public class guzergah_controller : MonoBehaviour {
         }
         hud_cont.indiBindiYaz();
         //rastgele olmsyanlara
-        if (Singleton.getOyunModu() == oyun_modu.yonDegistirilebilir)
+        if (Singleton.getOyunModu() == oyun_modu.guzergah)
         {
-            // In direction mode the reached stop is destroyed and removed, so the list shrinks and
+            // In route mode the reached stop is destroyed and removed, so the list shrinks and
             // an empty list ends the game.
             Destroy(aktifDurakGuzergah[0].go);
             aktifDurakGuzergah.RemoveAt(0);
@@ -67,7 +67,7 @@ public class guzergah_controller : MonoBehaviour {
         {
             if(aktifDurakGuzergah.Count > 0)
             {
-                if (Singleton.getOyunModu() == oyun_modu.yonDegistirilebilir)
+                if (Singleton.getOyunModu() == oyun_modu.guzergah)
                 {
                     aktifDurakGuzergah[0].go.SetActive(true);
                     Singleton.aktifDurakIndex = 0;
