@@ -215,7 +215,7 @@ public class facebook_controller : MonoBehaviour {
     /// <param name="result">Sonuç paremetresi</param>
     private void OnPaylas(IShareResult result)
     {
-        if (!string.IsNullOrEmpty(result.PostId))
+        if (string.IsNullOrEmpty(result.PostId))
         {
             textMesaj.text = "Error Share" + result.PostId;
         }

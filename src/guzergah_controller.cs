@@ -26,16 +26,15 @@ public class guzergah_controller : MonoBehaviour {
     public void durakGorevTamam()
     {
         ses.yolcuAlAc();
-        // Reads stop 0 even in random mode, so passenger count and durakIndex come from the head
-        // of the list, not the stop just reached.
-        int yolcuSayisi = aktifDurakGuzergah[0].yolcuSayisi;
+        // The stop just reached is at aktifDurakIndex, which is 0 in route mode.
+        int yolcuSayisi = aktifDurakGuzergah[Singleton.aktifDurakIndex].yolcuSayisi;
         Singleton.yolcuMutlulukSeviyesi = Singleton.yolcuMutlulukSeviyesi + 1;
         Singleton.setPara(yolcuSayisi * 10);
         ses.paraAc();
         Singleton.setYolcuSayisi(yolcuSayisi);
         Singleton.bindiSayisi += yolcuSayisi;
         //ilk duraktan inenleri çıkart
-        if (aktifDurakGuzergah[0].durakIndex > 1)
+        if (aktifDurakGuzergah[Singleton.aktifDurakIndex].durakIndex > 1)
         {
             int inen = Random.Range(0, 5);
             Singleton.setYolcuSayisi(-inen);
@@ -74,9 +73,8 @@ public class guzergah_controller : MonoBehaviour {
                 }
                 if (Singleton.getOyunModu() == oyun_modu.rastgele)
                 {
-                    // The int overload excludes the max, so the last stop is never picked; with
-                    // one stop Range(0,0) returns 0.
-                    int a = Random.Range(0, aktifDurakGuzergah.Count-1);
+                    // The int overload excludes the max, so Count lets every stop be picked.
+                    int a = Random.Range(0, aktifDurakGuzergah.Count);
                     Singleton.aktifDurakIndex = a;
                     aktifDurakGuzergah[a].go.SetActive(true);
                 }

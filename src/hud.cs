@@ -128,7 +128,7 @@ public class hud : MonoBehaviour
             }
 
 			//vakit sayıcı
-			timeLeft -= Time.deltaTime;
+			timeLeft = Mathf.Max (timeLeft - Time.deltaTime, 0);
 			zamanGoster ();
 			if (timeLeft <= 0) {
 				Singleton.setOyunDurum (oyun_durum.game_over);
@@ -254,11 +254,11 @@ public class hud : MonoBehaviour
 		// Each mood point moves the needle 10 units from the center, clamped to half the panel
 		// width less 10.
 		float a = Singleton.yolcuMutlulukSeviyesi * 10;
-		if (a > rectW / 2) {
-			a = (rectW / 2) - 10;
+		if (a > rectWMutluluk / 2) {
+			a = (rectWMutluluk / 2) - 10;
 		}
-		if (a <-(rectW/2)) {
-			a = -(rectW/2) + 10;
+		if (a <-(rectWMutluluk/2)) {
+			a = -(rectWMutluluk/2) + 10;
 		}
 		return a;
 	}

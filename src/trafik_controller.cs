@@ -16,8 +16,8 @@ public class trafik_controller : MonoBehaviour {
         GameObject[] boxColliders = GameObject.FindGameObjectsWithTag("raycastBox");
 
         // Objects tagged "raycastBox" are counted as cars. Spawning continues while the count is
-        // at most the maximum, so with 5 cars and a maximum of 5, a sixth still appears.
-        if (boxColliders.Length <= trafikMaxAracSayisi)
+        // below the maximum.
+        if (boxColliders.Length < trafikMaxAracSayisi)
         {
             GameObject yeniArabaSayisi = arabalar[Random.Range(0, arabalar.Length)];
             GameObject instAraba = (GameObject)Instantiate(yeniArabaSayisi, new Vector3(1, 0, 0), Quaternion.identity);

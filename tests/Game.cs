@@ -37,3 +37,20 @@ static class Game
 
     public static string Sprite(string name) => GameObject.Find(name).GetComponent<Button>().image.overrideSprite.name;
 }
+
+static class Play
+{
+    /// <summary>Buys the free bus on a first launch and starts the game from the given mode button.</summary>
+    public static void Start(string mode = "btn_gorev1Baslat", params string[] before)
+    {
+        Game.Menu();
+        Game.Do(before);
+        Game.Do("aracSatinAl", mode);
+    }
+
+    public static GameObject Bus => GameObject.FindGameObjectWithTag("otobus");
+
+    public static GameObject[] Cars => GameObject.FindGameObjectsWithTag("raycastBox");
+
+    public static System.Collections.Generic.List<durak_model> Stops => Game.Find<guzergah_controller>().guzergah1;
+}
