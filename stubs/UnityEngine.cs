@@ -70,7 +70,8 @@ namespace UnityEngine
         {
             foreach (var action in nextStep.ToList()) { nextStep.Remove(action); action(); }
             Load();
-            for (var fresh = Scripts().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Scripts().Where(b => !b.started).ToList())
+            List<MonoBehaviour> fresh;
+            while ((fresh = Scripts().Where(b => !b.started).ToList()).Count > 0)
             {
                 foreach (var b in fresh.Where(b => !b.awoken)) { b.awoken = true; Send(b, "Awake"); }
                 foreach (var b in fresh.Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
