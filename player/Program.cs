@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using Facebook.Unity;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -56,18 +55,13 @@ public static class Player
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    /// <summary>Calls the public method on the first active script that has it; a scene that it loads is then built and started.</summary>
+    /// <summary>Clicks the first shown button wired to that method; a scene that it loads is then built and started.</summary>
     static void Press(string method)
     {
-        foreach (var script in Engine.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()))
-        {
-            var m = script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-            if (m == null) continue;
-            m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
-            if (Engine.pending != null) Engine.Step();
-            return;
-        }
-        Console.WriteLine("unknown " + method);
+        var button = Engine.Objects.Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b?.onClick?.Method.Name == method);
+        if (button == null) { Console.WriteLine("no such button is shown: " + method); return; }
+        button.onClick();
+        if (Engine.pending != null) Engine.Step();
     }
 
     /// <summary>Drives the bus away for a step, then onto the stop that is active now.</summary>

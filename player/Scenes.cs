@@ -37,19 +37,20 @@ public static class Scenes
 
     static AudioSource Sound(string name) => Add<AudioSource>(Obj(name));
 
-    static GameObject Button(string name, Action<GameObject> add)
+    /// <summary>A button whose click calls click, in parent.</summary>
+    static GameObject Button(string name, Action click, GameObject parent = null, bool active = true, Action<GameObject> add = null)
     {
-        var go = Obj(name);
+        var go = Obj(name, parent, active);
         Add<Image>(go);
-        Add<Button>(go);
-        add(go);
+        Add<Button>(go, b => b.onClick = click);
+        add?.Invoke(go);
         return go;
     }
 
-    static GameObject Switch(string name) =>
-        Button(name, go => Add<switch_control>(go, s => { s.imgOk = Img("acik"); s.imgNo = Img("kapali"); }));
+    static GameObject Switch(string name, Action click, GameObject parent) =>
+        Button(name, click, parent, add: go => Add<switch_control>(go, s => { s.imgOk = Img("acik"); s.imgNo = Img("kapali"); }));
 
-    static GameObject Stat(string name) => Button(name, go => Add<stat_control>(go, s =>
+    static GameObject Stat(string name) => Button(name, null, add: go => Add<stat_control>(go, s =>
     {
         s.img1 = Img("seviye1"); s.img2 = Img("seviye2"); s.img3 = Img("seviye3");
         s.img4 = Img("seviye4"); s.img5 = Img("seviye5"); s.img6 = Img("seviye6");
@@ -78,25 +79,36 @@ public static class Scenes
     static void Menu()
     {
         var m = Add<menu_controller>(Obj("menu_controller"));
+        var fb = Add<facebook_controller>(Obj("facebook_controller"));
         m.spawnLoc = Obj("spawnLoc", z: 10);
-        m.btnSonrakiRef = Obj("btnSonraki");
-        m.btnOncekiRef = Obj("btnOnceki");
+        m.btnSonrakiRef = Button("btnSonraki", m.btnSonraki);
+        m.btnOncekiRef = Button("btnOnceki", m.btnOnceki);
+        Button("btnAyarlar", m.ayarlarPopupAc);
+        Button("btnIletisim", m.iletisimPopupAc);
+        Button("btnBiziDestekle", m.biziDestekle);
+        Button("btnCik", m.oyundanCik);
         m.ayarlarPopup = Obj("ayarlarPopup");
+        Button("btnAyarlarKapat", m.ayarlarPopupKapat, m.ayarlarPopup);
         m.iletisimPopup = Obj("iletisimPopup", active: false);
-        m.btnSesAcKapat = Switch("btnSesAcKapat");
-        m.btnMuzikAcKapat = Switch("btnMuzikAcKapat");
-        m.btnAracKontrol1 = Switch("btnAracKontrol1");
-        m.btnAracKontrol2 = Switch("btnAracKontrol2");
-        m.btnAracKontrol3 = Switch("btnAracKontrol3");
-        m.btnDilTR = Switch("btnDilTR");
-        m.btnDilENG = Switch("btnDilENG");
-        m.btnDilRUS = Switch("btnDilRUS");
-        m.btnTrafikYogunluk = Switch("btnTrafikYogunluk");
+        Button("btnIletisimKapat", m.iletisimPopupKapat, m.iletisimPopup);
+        m.btnSesAcKapat = Switch("btnSesAcKapat", m.sesAcKapat, m.ayarlarPopup);
+        m.btnMuzikAcKapat = Switch("btnMuzikAcKapat", m.muzikAcKapat, m.ayarlarPopup);
+        m.btnAracKontrol1 = Switch("btnAracKontrol1", m.aracKontrol1, m.ayarlarPopup);
+        m.btnAracKontrol2 = Switch("btnAracKontrol2", m.aracKontrol2, m.ayarlarPopup);
+        m.btnAracKontrol3 = Switch("btnAracKontrol3", m.aracKontrol3, m.ayarlarPopup);
+        m.btnDilTR = Switch("btnDilTR", m.btn_DilTR, m.ayarlarPopup);
+        m.btnDilENG = Switch("btnDilENG", m.btn_DilENG, m.ayarlarPopup);
+        m.btnDilRUS = Switch("btnDilRUS", m.btn_DilRUS, m.ayarlarPopup);
+        m.btnTrafikYogunluk = Switch("btnTrafikYogunluk", m.trafikYogunlukAcKapat, m.ayarlarPopup);
         m.statsHiz = Stat("statsHiz");
         m.statsManevra = Stat("statsManevra");
         m.statsYolcu = Stat("statsYolcu");
         m.arabaList = Buses();
         m.panel_oyunModu = Obj("panel_oyunModu", active: false);
+        Button("btnGorev1Baslat", m.btn_gorev1Baslat, m.panel_oyunModu);
+        Button("btnRastgeleBaslat", m.btn_rastgeleBaslat, m.panel_oyunModu);
+        Button("btnSerbestBaslat", m.btn_serbestBaslat, m.panel_oyunModu);
+        Button("btnOyunModuKapat", m.oyunModuPopupKapat, m.panel_oyunModu);
         m.pnlEnYuksekSkor = Obj("pnlEnYuksekSkor");
         m.txtenYuksekPuan = Label("txtenYuksekPuan", "", m.pnlEnYuksekSkor);
         m.txtPara = Label("txtPara");
@@ -106,18 +118,21 @@ public static class Scenes
         m.loading = Obj("loading", active: false);
         m.panelSatinAl = Obj("panelSatinAl", active: false);
         Label("TextAracUcret", "", m.panelSatinAl);
-        m.btnBaslat = Obj("btnBaslat");
-        m.btnPaylasAracSatinAl = Obj("btnPaylasAracSatinAl", active: false);
-        m.btnBegenAracSatinAl = Obj("btnBegenAracSatinAl", active: false);
+        Button("btnAracSatinAl", m.aracSatinAl, m.panelSatinAl);
+        m.btnBaslat = Button("btnBaslat", m.play);
+        m.btnPaylasAracSatinAl = Button("btnPaylasAracSatinAl", fb.paylasAracAl, active: false);
+        m.btnBegenAracSatinAl = Button("btnBegenAracSatinAl", fb.begenAracAc, active: false);
 
-        var fb = Add<facebook_controller>(Obj("facebook_controller"));
         fb.textName = Label("textName");
         fb.textMesaj = Label("textMesaj");
         fb.image = Add<RawImage>(Obj("image"));
-        fb.loginBtn = Obj("loginBtn");
+        fb.loginBtn = Button("loginBtn", fb.Login);
         fb.panelFacebook = Obj("panelFacebook", active: false);
+        Button("btnPaylas", fb.paylas);
+        Button("btnTavsiye", fb.arkadaslaraTavsiyeEt);
 
-        Add<reklam_controller>(Obj("reklam_controller")).btnOdulluReklam = Obj("btnOdulluReklam");
+        var r = Add<reklam_controller>(Obj("reklam_controller"));
+        r.btnOdulluReklam = Button("btnOdulluReklam", r.clickOdulluReklam);
 
         Lang("lblOyna", "Oyna", "Play", "Играть");
         Lang("lblAyarlar", "Ayarlar", "Settings", "Настройки");
@@ -185,14 +200,21 @@ public static class Scenes
         h.zamanText = Label("zamanText");
         h.textYolcuSayisi = Label("textYolcuSayisi").gameObject;
         h.panelGameOver = Obj("panelGameOver", active: false);
+        h.panelOyunDurdur = Obj("panelOyunDurdur", active: false);
+        Button("btnDevamEt", h.btnDevamEt, h.panelOyunDurdur);
+        foreach (var panel in new[] { h.panelOyunDurdur, h.panelGameOver })
+        {
+            Button("btnYenidenBaslat", h.btnYenidenBaslat, panel);
+            Button("btnAnaMenuDon", h.btnAnaMenuDon, panel);
+        }
+        Button("btnOyunDurdur", h.btnOyunDurdur);
         h.txtSurusPuani = Label("txtSurusPuani", "", h.panelGameOver).gameObject;
         h.txtTrafikPuani = Label("txtTrafikPuani", "", h.panelGameOver).gameObject;
         h.txtSurePuani = Label("txtSurePuani", "", h.panelGameOver).gameObject;
         h.txtYolcuPuani = Label("txtYolcuPuani", "", h.panelGameOver).gameObject;
         h.txtToplamPuan = Label("txtToplamPuan", "", h.panelGameOver).gameObject;
-        h.btnMotorCalistir = Obj("btnMotorCalistir");
+        h.btnMotorCalistir = Button("btnMotorCalistir", h.btnMotorCalisti);
         h.bilgiMotorCalistir = Obj("bilgiMotorCalistir");
-        h.panelOyunDurdur = Obj("panelOyunDurdur", active: false);
         h.txtIndi = Label("txtIndi");
         h.txtBindi = Label("txtBindi");
         h.txtPara = Label("txtPara");

@@ -546,6 +546,8 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
+        /// <summary>The script method that a click calls, as the scene's click listener holds it.</summary>
+        public Action onClick;
         public Image image => GetComponent<Image>();
     }
 }

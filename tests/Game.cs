@@ -45,7 +45,7 @@ static class Play
     {
         Game.Menu();
         Game.Do(before);
-        Game.Do("aracSatinAl", mode);
+        Game.Do("aracSatinAl", "play", mode);
     }
 
     public static GameObject Bus => GameObject.FindGameObjectWithTag("otobus");

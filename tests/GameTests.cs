@@ -10,7 +10,7 @@ public class GameTests
     public void GameStartsWithTheChosenBusAndControls()
     {
         Menu();
-        Do("btnSonraki", "aracSatinAl", "ayarlarPopupAc", "aracKontrol2", "btn_gorev1Baslat");
+        Do("btnSonraki", "aracSatinAl", "ayarlarPopupAc", "aracKontrol2", "play", "btn_gorev1Baslat");
         Assert.Equal("otobus2", Play.Bus.name);
         Assert.Equal(Go("spawn").transform.position, Play.Bus.transform.position);
         Assert.Same(Play.Bus, Find<RCC_Camera>().playerCar);
@@ -27,7 +27,7 @@ public class GameTests
     {
         Play.Start();
         Assert.True(Find<RCC_Settings>().useSteeringWheelForSteering);
-        Play.Start("btn_gorev1Baslat", "aracKontrol3");
+        Play.Start("btn_gorev1Baslat", "ayarlarPopupAc", "aracKontrol3");
         Assert.False(Find<RCC_Settings>().useSteeringWheelForSteering || Find<RCC_Settings>().useAccelerometerForSteering);
     }
 
@@ -95,7 +95,7 @@ public class GameTests
     [Fact]
     public void SpeedingAndHardBrakingArePenalised()
     {
-        Play.Start("btn_gorev1Baslat", "btn_DilENG");
+        Play.Start("btn_gorev1Baslat", "ayarlarPopupAc", "btn_DilENG");
         Do("drive 60 0 1", "wait 1");
         var p = Singleton.getPuan();
         Assert.Equal(new[] { 900, 975, 1000 }, new[] { p.surusPuani, p.trafikPuani, p.yolcuPuani });
@@ -139,7 +139,7 @@ public class GameTests
     [Fact]
     public void PauseFreezesTheGameAndButtonsWork()
     {
-        Play.Start("btn_gorev1Baslat", "trafikYogunlukAcKapat");
+        Play.Start("btn_gorev1Baslat", "ayarlarPopupAc", "trafikYogunlukAcKapat");
         Do("wait 5.1", "btnMotorCalisti", "btnOyunDurdur");
         Assert.False(Shown("btnMotorCalistir") || Shown("bilgiMotorCalistir"));
         Assert.True(Play.Bus.GetComponent<Rigidbody>().isKinematic);
@@ -153,9 +153,9 @@ public class GameTests
         Do("btnDevamEt", "wait 1");
         Assert.False(Play.Bus.GetComponent<Rigidbody>().isKinematic);
         Assert.NotEqual(time, Text("zamanText"));
-        Do("btnYenidenBaslat");
+        Do("btnOyunDurdur", "btnYenidenBaslat");
         Assert.Equal("06:59", Text("zamanText"));
-        Do("btnAnaMenuDon");
+        Do("btnOyunDurdur", "btnAnaMenuDon");
         Assert.Equal("menu", Engine.scene);
     }
 

@@ -14,6 +14,7 @@ public class MenuTests
         Assert.Equal(1000, Singleton.getPara());
         Assert.Equal(new float[] { 1, 1, 0, 1, 0 }, new[] { "muzik", "ses", "dil", "aracKontrol", "trafik" }.Select(PlayerPrefs.GetFloat));
         Assert.Contains("play soundMenu", Out.ToString());
+        Do("ayarlarPopupAc");
         Assert.Equal(new[] { "acik", "acik", "acik", "acik", "kapali", "kapali", "kapali" },
             new[] { "btnSesAcKapat", "btnMuzikAcKapat", "btnDilTR", "btnAracKontrol1", "btnAracKontrol2", "btnDilENG", "btnTrafikYogunluk" }.Select(Sprite));
         Assert.False(Shown("pnlEnYuksekSkor"));
@@ -77,6 +78,16 @@ public class MenuTests
     }
 
     [Fact]
+    public void StartCannotBePressedForABusNotOwned()
+    {
+        Menu();
+        Do("play", "btn_gorev1Baslat", "btnSonraki", "btnSonraki", "play");
+        Assert.Equal("menu", Engine.scene);
+        Assert.False(Shown("panel_oyunModu"));
+        Assert.Contains("no such button is shown: play", Out.ToString());
+    }
+
+    [Fact]
     public void ShareUnlocksWithoutCoinsAndCancelUnlocksNothing()
     {
         Menu();
@@ -99,7 +110,8 @@ public class MenuTests
         Assert.Contains("open https://www.facebook.com/ExampleGamePage/", Out.ToString());
         Assert.Equal(1, PlayerPrefs.GetInt("aracIndex3"));
 
-        Do("app com.facebook.katana", "begenAracAc");
+        Menu();
+        Do("app com.facebook.katana", "btnSonraki", "btnSonraki", "btnSonraki", "begenAracAc");
         Assert.Contains("open fb://page/", Out.ToString());
     }
 
@@ -117,10 +129,11 @@ public class MenuTests
         Assert.True(Find<menu_controller>().soundMenu.mute);
 
         Out.GetStringBuilder().Clear();
-        Do("muzikAcKapat", "aracKontrol3", "ayarlarPopupKapat");
+        Do("muzikAcKapat", "aracKontrol3");
         Assert.Contains("play soundMenu", Out.ToString());
         Assert.False(Find<menu_controller>().soundMenu.mute);
         Assert.Equal("acik", Sprite("btnAracKontrol3"));
+        Do("ayarlarPopupKapat");
         Assert.False(Shown("ayarlarPopup"));
     }
 
@@ -128,7 +141,7 @@ public class MenuTests
     public void LanguageRelabelsActiveLabels()
     {
         Menu();
-        Do("btn_DilENG");
+        Do("ayarlarPopupAc", "btn_DilENG");
         Assert.Equal(1, PlayerPrefs.GetFloat("dil"));
         Assert.Equal("Play", Text("lblOyna"));
         Do("btn_DilRUS");
@@ -142,7 +155,7 @@ public class MenuTests
         Menu();
         Do("iletisimPopupAc");
         Assert.True(Shown("iletisimPopup"));
-        Do("iletisimPopupKapat", "play");
+        Do("iletisimPopupKapat", "aracSatinAl", "play");
         Assert.False(Shown("iletisimPopup"));
         Assert.True(Shown("panel_oyunModu"));
         Do("oyunModuPopupKapat", "biziDestekle");
@@ -155,11 +168,12 @@ public class MenuTests
     [Fact]
     public void StartingEachModeLoadsTheGameWithItsTimer()
     {
-        foreach (var (button, mode, time) in new[] { ("btn_gorev1Baslat", oyun_modu.guzergah, "06:59"),
-            ("btn_rastgeleBaslat", oyun_modu.rastgele, "11:59"), ("btn_serbestBaslat", oyun_modu.serbest, "19:59") })
+        foreach (var (button, mode, time) in new[] { ("btnGorev1Baslat", oyun_modu.guzergah, "06:59"),
+            ("btnRastgeleBaslat", oyun_modu.rastgele, "11:59"), ("btnSerbestBaslat", oyun_modu.serbest, "19:59") })
         {
             Menu();
-            typeof(menu_controller).GetMethod(button).Invoke(Find<menu_controller>(), null);
+            Do("aracSatinAl", "play");
+            Go(button).GetComponent<UnityEngine.UI.Button>().onClick();
             Assert.True(Shown("loading"));
             Engine.Step();
             Assert.Equal("oyun", Engine.scene);

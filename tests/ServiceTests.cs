@@ -73,7 +73,7 @@ public class ServiceTests
     public void ShareAndInviteGoOutInTheLanguage()
     {
         Menu();
-        Do("btn_DilENG", "fb Ali", "paylas");
+        Do("ayarlarPopupAc", "btn_DilENG", "fb Ali", "paylas");
         Assert.Contains("share Great Game Play Now!", Out.ToString());
         Assert.Equal("", Text("textMesaj"));
         Do("arkadaslaraTavsiyeEt");

@@ -8,7 +8,7 @@ public class TrafficTests
     /// <summary>Starts the route game with traffic on, with the routes reduced to the first one.</summary>
     static trafik_controller Start()
     {
-        Play.Start("btn_gorev1Baslat", "trafikYogunlukAcKapat");
+        Play.Start("btn_gorev1Baslat", "ayarlarPopupAc", "trafikYogunlukAcKapat");
         var traffic = Find<trafik_controller>();
         traffic.guzergahlar = traffic.guzergahlar.Take(1).ToArray();
         return traffic;
