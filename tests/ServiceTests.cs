@@ -39,6 +39,15 @@ public class ServiceTests
     }
 
     [Fact]
+    public void RewardedVideoOnASecondMenuVisitPaysOnce()
+    {
+        Menu();
+        Do("reward 10", "wait 0.1", "clickOdulluReklam", "aracSatinAl", "play", "btn_gorev1Baslat", "btnOyunDurdur", "btnAnaMenuDon");
+        Do("wait 0.1", "clickOdulluReklam");
+        Assert.Equal(1020, Singleton.getPara());
+    }
+
+    [Fact]
     public void RewardedVideoClickedBeforeLoadDoesNothing()
     {
         Menu();
