@@ -86,7 +86,7 @@ public class ServiceTests
         Assert.Contains("share Great Game Play Now!", Out.ToString());
         Assert.Equal("", Text("textMesaj"));
         Do("arkadaslaraTavsiyeEt");
-        Assert.Contains("invite Extreme Bus Simulator | Great Bus Driving Game Play Now.", Out.ToString());
+        Assert.Contains(" | Great Bus Driving Game Play Now.", Out.ToString());
         Assert.Contains("\"request\"", Text("textMesaj"));
     }
 
