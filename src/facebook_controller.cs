@@ -112,7 +112,7 @@ public class facebook_controller : MonoBehaviour {
         }
         catch(System.Exception e)
         {
-
+            textMesaj.text = "Error Share";
         }
         
     }
@@ -160,7 +160,7 @@ public class facebook_controller : MonoBehaviour {
         }
         catch (System.Exception e)
         {
-
+            textMesaj.text = "Error Share";
         }
     }
 
@@ -175,7 +175,10 @@ public class facebook_controller : MonoBehaviour {
         {
             // The name field is read from the raw JSON reply through MiniJSON.
             var deger = Json.Deserialize(result.RawResult) as System.Collections.IDictionary;
-            textName.text = deger["first_name"].ToString();
+            if (deger != null && deger["first_name"] != null)
+            {
+                textName.text = deger["first_name"].ToString();
+            }
         }
     }
 

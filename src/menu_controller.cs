@@ -92,10 +92,12 @@ public class menu_controller : MonoBehaviour {
         if(PlayerPrefs.GetFloat("ses") == 1)
         {
             btnSesAcKapat.GetComponent<switch_control>().switchOn();
+            soundClick.mute = false;
         }
         else
         {
             btnSesAcKapat.GetComponent<switch_control>().switchOff();
+            soundClick.mute = true;
         }
 
         //müzik

@@ -51,7 +51,10 @@ public class reklam_controller : MonoBehaviour
 
         this.rewardBasedVideo.LoadAd(request, "ca-app-pub-XXXXXXXXXXXXXXXX/REWARDED_AD_UNIT_ID");
 
+        this.rewardBasedVideo.OnAdLoaded -= this.loadOdulluRek;
         this.rewardBasedVideo.OnAdLoaded += this.loadOdulluRek;
+        this.rewardBasedVideo.OnAdClosed -= this.kapatisOdulluRek;
+        this.rewardBasedVideo.OnAdClosed += this.kapatisOdulluRek;
     }
 
     private void odulluReklamGoster()
@@ -61,6 +64,7 @@ public class reklam_controller : MonoBehaviour
         {
             if (this.rewardBasedVideo.IsLoaded())
             {
+                this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
                 this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
                 this.rewardBasedVideo.Show();
             }
@@ -127,5 +131,13 @@ public class reklam_controller : MonoBehaviour
     public void HandleAdClosed(object sender, EventArgs args)
     {
         
+    }
+
+    // The rewarded video is one shared instance, so a removed controller's handlers leave it.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdLoaded -= this.loadOdulluRek;
+        RewardBasedVideoAd.Instance.OnAdClosed -= this.kapatisOdulluRek;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the part of the Google Mobile Ads plugin that src/GoogleMobileAds lacks (an ad
 // service, not rebuilt): an ad loads on the next loop step, shows by writing to standard output,
-// and the rewarded video then pays RewardBasedVideoAd.reward, which the host sets.
+// the rewarded video then pays RewardBasedVideoAd.reward, which the host sets, and the ad closes.
 using System;
 using UnityEngine;
 
@@ -48,7 +48,11 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             Console.WriteLine("ad shows " + adUnitId);
+            Watched();
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        protected virtual void Watched() { }
     }
 
     public class RewardBasedVideoAd : InterstitialAd
@@ -66,12 +70,8 @@ namespace GoogleMobileAds.Api
             LoadAd(request);
         }
 
-        public override void Show()
-        {
-            if (!IsLoaded()) return;
-            base.Show();
+        protected override void Watched() =>
             OnAdRewarded?.Invoke(this, new Reward { Type = reward.Type, Amount = reward.Amount });
-        }
     }
 
     public class BannerView

@@ -56,7 +56,7 @@ namespace UnityEngine
             foreach (var b in go.components.OfType<MonoBehaviour>().ToList()) Send(b, message, arg);
         }
 
-        static void Send(MonoBehaviour b, string message, params object[] args)
+        internal static void Send(MonoBehaviour b, string message, params object[] args)
         {
             if (b.destroyed) return;
             var key = (b.GetType(), message);
@@ -161,7 +161,8 @@ namespace UnityEngine
 
         public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public void SetActive(bool value) => activeSelf = value;
+        public void SetActive(bool value) =>
+            activeSelf = destroyed ? throw new MissingReferenceException("The GameObject " + name + " has been destroyed") : value;
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
@@ -190,6 +191,7 @@ namespace UnityEngine
 
         internal void Remove()
         {
+            foreach (var b in components.OfType<MonoBehaviour>().Where(b => b.awoken && !b.destroyed).ToList()) Engine.Send(b, "OnDestroy");
             destroyed = true;
             Engine.objects.Remove(this);
             transform.parent?.children.Remove(transform);
@@ -493,6 +495,11 @@ namespace UnityEngine
             }
             return hitInfo.collider != null;
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class WaitForSeconds

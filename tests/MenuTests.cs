@@ -135,6 +135,9 @@ public class MenuTests
         Assert.Equal("acik", Sprite("btnAracKontrol3"));
         Do("ayarlarPopupKapat");
         Assert.False(Shown("ayarlarPopup"));
+        SceneManager.LoadScene("menu");
+        Engine.Step();
+        Assert.True(Find<menu_controller>().soundClick.mute);
     }
 
     [Fact]

@@ -36,6 +36,8 @@ public class ServiceTests
         Assert.Equal(1002, Singleton.getPara());
         Assert.Equal("1002", Text("txtPara"));
         Assert.Contains("play soundPara", Out.ToString());
+        Do("wait 0.02", "clickOdulluReklam");
+        Assert.Equal(1004, Singleton.getPara());
     }
 
     [Fact]
