@@ -100,7 +100,6 @@ public class reklam_controller : MonoBehaviour
 
         // The reward is truncated toward zero, so an amount of 2.9 grants 2.
         Singleton.setPara((int)amount);
-        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
 
         if (menu != null)
         {

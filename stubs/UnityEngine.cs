@@ -191,7 +191,7 @@ namespace UnityEngine
 
         internal void Remove()
         {
-            foreach (var b in components.OfType<MonoBehaviour>().Where(b => b.awoken && !b.destroyed).ToList()) Engine.Send(b, "OnDestroy");
+            foreach (var b in components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList()) Engine.Send(b, "OnDestroy");
             destroyed = true;
             Engine.objects.Remove(this);
             transform.parent?.children.Remove(transform);
