@@ -263,7 +263,7 @@ public class menu_controller : MonoBehaviour {
             // The previous model is removed first so that only one bus stands at spawnLoc.
             Destroy(aktifArac);
         }
-        aktifArac = Instantiate(arabaList[index].go, spawnLoc.transform.position, Quaternion.identity) as GameObject;
+        aktifArac = Instantiate(arabaList[index].go, spawnLoc.transform.position, Quaternion.identity);
         // The chosen bus's stats are written to PlayerPrefs first and then read back by
         // initStats(). The stat bars therefore always show the bus on display, and the game scene
         // can read the same keys.

@@ -18,7 +18,7 @@ public class oyun_control : MonoBehaviour {
         if (index < arabaList.Length)
         {
             Singleton.setAktifAraba(arabaList[index]);
-            aktifArac = Instantiate(arabaList[index].go, spawn.transform.position, Quaternion.identity) as GameObject;
+            aktifArac = Instantiate(arabaList[index].go, spawn.transform.position, Quaternion.identity);
             kamera.SetPlayerCar(aktifArac);
             // 1 selects the on-screen wheel, 2 the accelerometer, 3 neither; other values leave
             // RCC settings unchanged, and these are shared settings that persist beyond this

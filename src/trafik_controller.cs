@@ -20,7 +20,7 @@ public class trafik_controller : MonoBehaviour {
         if (boxColliders.Length < trafikMaxAracSayisi)
         {
             GameObject yeniArabaSayisi = arabalar[Random.Range(0, arabalar.Length)];
-            GameObject instAraba = (GameObject)Instantiate(yeniArabaSayisi, new Vector3(1, 0, 0), Quaternion.identity);
+            GameObject instAraba = Instantiate(yeniArabaSayisi, new Vector3(1, 0, 0), Quaternion.identity);
 
             instAraba.GetComponent<trafik_araba_controller>().setTrafikController(this);
             // The order of the route's children sets the order the car drives them.
