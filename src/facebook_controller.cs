@@ -26,10 +26,8 @@ public class facebook_controller : MonoBehaviour {
     /// </summary>
     public void Login()
     {
-        FacebookDelegate<ILoginResult> callback = on_login;
-
         // Null permissions asks only for the default read access.
-        FB.LogInWithReadPermissions(null, callback);
+        FB.LogInWithReadPermissions(null, on_login);
 
     }
 

@@ -267,8 +267,7 @@ public class hud : MonoBehaviour
 	{
 		txtIndi.text = Singleton.indiSayisi + string.Empty;
 		txtBindi.text = Singleton.bindiSayisi + string.Empty;
-		int para = Singleton.getPara ();
-		txtPara.text = para + string.Empty;
+		txtPara.text = Singleton.getPara () + string.Empty;
 	}
 
 	public void panelGameOverGoster ()

@@ -210,8 +210,7 @@ public class menu_controller : MonoBehaviour {
         statsYolcu.GetComponent<stat_control>().durum = (int)PlayerPrefs.GetFloat("yolcu");
         statsYolcu.GetComponent<stat_control>().seviyeGoster();
         
-        int para = Singleton.getPara();
-        txtPara.text = para + "";
+        txtPara.text = Singleton.getPara() + "";
     }
 
     /* önceki araca tıklandığında ilgili aracı gösteriyoruz */

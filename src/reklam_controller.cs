@@ -95,11 +95,8 @@ public class reklam_controller : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
-
         // The reward is truncated toward zero, so an amount of 2.9 grants 2.
-        Singleton.setPara((int)amount);
+        Singleton.setPara((int)args.Amount);
 
         if (menu != null)
         {

@@ -25,7 +25,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type;
         public double Amount;
     }
 
@@ -57,7 +56,7 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd : InterstitialAd
     {
-        public static Reward reward = new Reward { Type = "coins", Amount = 0 };
+        public static Reward reward = new Reward { Amount = 0 };
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
 
         public event EventHandler<Reward> OnAdRewarded;
@@ -71,7 +70,7 @@ namespace GoogleMobileAds.Api
         }
 
         protected override void Watched() =>
-            OnAdRewarded?.Invoke(this, new Reward { Type = reward.Type, Amount = reward.Amount });
+            OnAdRewarded?.Invoke(this, new Reward { Amount = reward.Amount });
     }
 
     public class BannerView
