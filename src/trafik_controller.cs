@@ -8,7 +8,7 @@ public class trafik_controller : MonoBehaviour {
     public GameObject[] arabalar;
     public GameObject[] guzergahlar;
     trafik_Node[] yollar;
-    float trafikIsigiBeklemeSuresi = 5f;
+    float yeniArabaBeklemeSuresi = 5f;
     public int trafikMaxAracSayisi = 5;
 
     public void yeniAraba()
@@ -19,8 +19,8 @@ public class trafik_controller : MonoBehaviour {
         // below the maximum.
         if (boxColliders.Length < trafikMaxAracSayisi)
         {
-            GameObject yeniArabaSayisi = arabalar[Random.Range(0, arabalar.Length)];
-            GameObject instAraba = Instantiate(yeniArabaSayisi, new Vector3(1, 0, 0), Quaternion.identity);
+            GameObject secilenAraba = arabalar[Random.Range(0, arabalar.Length)];
+            GameObject instAraba = Instantiate(secilenAraba, new Vector3(1, 0, 0), Quaternion.identity);
 
             instAraba.GetComponent<trafik_araba_controller>().setTrafikController(this);
             // The order of the route's children sets the order the car drives them.
@@ -41,15 +41,15 @@ public class trafik_controller : MonoBehaviour {
     {
         if (Singleton.getOyunDurum() == oyun_durum.oyna)
         {
-            trafikIsigiBeklemeSuresi -= Time.deltaTime;
-            if (trafikIsigiBeklemeSuresi <= 0)
+            yeniArabaBeklemeSuresi -= Time.deltaTime;
+            if (yeniArabaBeklemeSuresi <= 0)
             {
                 if(PlayerPrefs.GetFloat("trafik") == 1)
                 {
                     yeniAraba();
                 }
                 // The timer resets even when traffic is switched off.
-                trafikIsigiBeklemeSuresi = 5f;
+                yeniArabaBeklemeSuresi = 5f;
             }
         }
     }
