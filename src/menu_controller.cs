@@ -456,10 +456,10 @@ public class menu_controller : MonoBehaviour {
     public void muzikAcKapat()
     {
         soundClick.Play();
-        switch_control switchSesControl = btnMuzikAcKapat.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchMuzikControl = btnMuzikAcKapat.GetComponent<switch_control>();
+        if (switchMuzikControl.durum == false)
         {
-            switchSesControl.switchOn();
+            switchMuzikControl.switchOn();
             PlayerPrefs.SetFloat("muzik", 1);
             soundMenu.mute = false;
             // Unmuting alone would not restart music that was never started when "muzik" was 0 at
@@ -468,7 +468,7 @@ public class menu_controller : MonoBehaviour {
         }
         else
         {
-            switchSesControl.switchOff();
+            switchMuzikControl.switchOff();
             PlayerPrefs.SetFloat("muzik", 0);
             soundMenu.mute = true;
         }
@@ -477,12 +477,12 @@ public class menu_controller : MonoBehaviour {
     public void aracKontrol1()
     {
         soundClick.Play();
-        switch_control switchSesControl = btnAracKontrol1.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchAracControl = btnAracKontrol1.GetComponent<switch_control>();
+        if (switchAracControl.durum == false)
         {
             // An already-on button is never switched off here. initAracKontrol() then turns the
             // other two off, so exactly one control mode stays selected.
-            switchSesControl.switchOn();
+            switchAracControl.switchOn();
             PlayerPrefs.SetFloat("aracKontrol", 1);
         }
         initAracKontrol();
@@ -491,10 +491,10 @@ public class menu_controller : MonoBehaviour {
     public void aracKontrol2()
     {
         soundClick.Play();
-        switch_control switchSesControl = btnAracKontrol2.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchAracControl = btnAracKontrol2.GetComponent<switch_control>();
+        if (switchAracControl.durum == false)
         {
-            switchSesControl.switchOn();
+            switchAracControl.switchOn();
             PlayerPrefs.SetFloat("aracKontrol", 2);
         }
         initAracKontrol();
@@ -503,10 +503,10 @@ public class menu_controller : MonoBehaviour {
     public void aracKontrol3()
     {
         soundClick.Play();
-        switch_control switchSesControl = btnAracKontrol3.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchAracControl = btnAracKontrol3.GetComponent<switch_control>();
+        if (switchAracControl.durum == false)
         {
-            switchSesControl.switchOn();
+            switchAracControl.switchOn();
             PlayerPrefs.SetFloat("aracKontrol", 3);
         }
         initAracKontrol();
@@ -515,15 +515,15 @@ public class menu_controller : MonoBehaviour {
     public void trafikYogunlukAcKapat()
     {
         soundClick.Play();
-        switch_control switchSesControl = btnTrafikYogunluk.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchTrafikControl = btnTrafikYogunluk.GetComponent<switch_control>();
+        if (switchTrafikControl.durum == false)
         {
-            switchSesControl.switchOn();
+            switchTrafikControl.switchOn();
             PlayerPrefs.SetFloat("trafik", 1);
         }
         else
         {
-            switchSesControl.switchOff();
+            switchTrafikControl.switchOff();
             PlayerPrefs.SetFloat("trafik", 0);
         }
     }
@@ -544,10 +544,10 @@ public class menu_controller : MonoBehaviour {
         soundClick.Play();
         // Pressing the active language again does not switch it off. The labels and switches are
         // refreshed either way.
-        switch_control switchSesControl = btnDilTR.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchDilControl = btnDilTR.GetComponent<switch_control>();
+        if (switchDilControl.durum == false)
         {
-            switchSesControl.switchOn();
+            switchDilControl.switchOn();
             PlayerPrefs.SetFloat("dil", 0);
         }
         // The new "dil" value is stored before the labels are told to update.
@@ -558,10 +558,10 @@ public class menu_controller : MonoBehaviour {
     public void btn_DilENG()
     {
         soundClick.Play();
-        switch_control switchSesControl = btnDilENG.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchDilControl = btnDilENG.GetComponent<switch_control>();
+        if (switchDilControl.durum == false)
         {
-            switchSesControl.switchOn();
+            switchDilControl.switchOn();
             PlayerPrefs.SetFloat("dil", 1);
         }
         dilDegistir();
@@ -571,10 +571,10 @@ public class menu_controller : MonoBehaviour {
     public void btn_DilRUS()
     {
         soundClick.Play();
-        switch_control switchSesControl = btnDilRUS.GetComponent<switch_control>();
-        if (switchSesControl.durum == false)
+        switch_control switchDilControl = btnDilRUS.GetComponent<switch_control>();
+        if (switchDilControl.durum == false)
         {
-            switchSesControl.switchOn();
+            switchDilControl.switchOn();
             PlayerPrefs.SetFloat("dil", 2);
         }
         dilDegistir();
